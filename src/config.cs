@@ -17,16 +17,12 @@ namespace bloglines
 		public string startWin;
 		public string browser;
 		/// <summary>
-		/// Swaps the file name at the end of the executable path, so the config sits beside the
-		/// program.
+		/// Joins the program's folder with the file name, so the config sits beside the program.
 		/// </summary>
 		private string getConfigPath()
 		{
 			string executablePath = Application.ExecutablePath;
-			string[] cPath = executablePath.Split(System.Convert.ToChar("\\"));
-			// Replace acts on every match, so a folder carrying the same name as the executable is
-			// rewritten too.
-			string configPath = Application.ExecutablePath.Replace(cPath[cPath.Length-1],"config.xml");
+			string configPath = Path.Combine(Path.GetDirectoryName(executablePath), fileName);
 			return configPath;
 		}
 		public bool load() {

@@ -39,6 +39,23 @@ namespace bloglines
 		}
 
 		[Fact]
+		public void configSitsBesideProgram()
+		{
+			File.Delete(folder + "config.xml");
+			Directory.SetCurrentDirectory(Path.GetTempPath());
+			File.Delete("config.xml");
+			Config oConfig = new Config();
+			oConfig.load();
+			Assert.True(File.Exists(folder + "config.xml"));
+			Assert.False(File.Exists("config.xml"));
+			Assert.Equal("60balloontrue", oConfig.email + oConfig.interval + oConfig.notify + oConfig.startWin + oConfig.browser);
+			oConfig.save("a", "5", "none", "false", "b");
+			oConfig = new Config();
+			oConfig.load();
+			Assert.Equal("a5nonefalseb", oConfig.email + oConfig.interval + oConfig.notify + oConfig.startWin + oConfig.browser);
+		}
+
+		[Fact]
 		public void checkShowsCountAndNotifies()
 		{
 			File.WriteAllText(folder + "accounts", "a+b@c 3");
