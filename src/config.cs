@@ -21,9 +21,7 @@ namespace bloglines
 		/// </summary>
 		private string getConfigPath()
 		{
-			string executablePath = Application.ExecutablePath;
-			string configPath = Path.Combine(Path.GetDirectoryName(executablePath), fileName);
-			return configPath;
+			return Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), fileName);
 		}
 		public bool load() {
 			// With no resolver, the XML document does not fetch external DTDs or entities while
